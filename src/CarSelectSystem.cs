@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CarSelectSystem : MonoBehaviour {
+
+	public int currentCar;
+	public GameObject[] cars;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MenuScript : MonoBehaviour {
+
+	public bool garageOn;
+	public bool customizeOn;
+}
