@@ -59,7 +59,7 @@ public class ReklamScript : MonoBehaviour
 		MobileAds.Initialize(appId);
 		interstitial = new InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
 		AdRequest request = new AdRequest.Builder().Build();
-
+		interstitial.LoadAd(request);
 	}
 	public void showadsssss()
 	{

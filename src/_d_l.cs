@@ -12,6 +12,7 @@ public class ÖD : MonoBehaviour {
 	{
 		MobileAds.Initialize("YOUR_ADMOB_APP_ID"); 
 		RewardBasedVideoAd rewardBasedVideo = RewardBasedVideoAd.Instance;
+		rewardBasedVideo.OnAdRewarded += OyuncuyuOdullendir;
 
 		AdRequest request = new AdRequest.Builder().Build();
 		rewardBasedVideo.LoadAd(request, "YOUR_REWARDED_AD_UNIT_ID");
