@@ -105,18 +105,20 @@ namespace UnityEngine {
 
 		public static void Frame(float seconds) {
 			Time.deltaTime = seconds * Time.timeScale;
-			foreach (var message in new[] { "Awake", "Start", "Update" }) {
-				foreach (var c in objects.Where(o => o.activeSelf).SelectMany(o => o.components).ToList()) {
-					if (message == "Awake" ? c.awoken : message == "Start" && c.started) continue;
-					if (!c.gameObject.components.Contains(c)) continue;
-					c.awoken = true;
-					if (message == "Start") c.started = true;
-					var method = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-					if (method != null) method.Invoke(c, null);
-				}
-			}
+			foreach (var c in Active()) if (!c.awoken) { c.awoken = true; Send(c, "Awake"); }
+			foreach (var c in Active()) if (!c.started) { c.started = true; Send(c, "Start"); }
+			foreach (var c in Active()) Send(c, "Update");
 			Input.down.Clear();
 			if (next != null) { var name = next; next = null; Load(name); }
+		}
+
+		// The components of the active objects, as they stand now.
+		static List<Component> Active() { return objects.Where(o => o.activeSelf).SelectMany(o => o.components).ToList(); }
+
+		// Calls the script's own method of that name, unless the script was destroyed meanwhile.
+		static void Send(Component c, string message) {
+			var method = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (method != null && c.gameObject.components.Contains(c)) method.Invoke(c, null);
 		}
 	}
 }
