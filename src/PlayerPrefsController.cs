@@ -46,45 +46,47 @@ public class PlayerPrefsController : MonoBehaviour {
 
 	void Awake(){
 
-		// First-run seed: Car0 is owned and the player gets 1000 money.
+		// First-run seed: Car0 is owned, the player gets 1000 money and the car keys need no remap.
 		if (PlayerPrefs.GetInt ("FirstPlay") != 1) {
 			for(int i = 0; i < currentCar; i++){
-			PlayerPrefs.SetInt ("Car" + currentCar.ToString(), 0);
+			PlayerPrefs.SetInt ("Car" + i.ToString(), 0);
 			}
 
 			PlayerPrefs.SetInt ("Car0", 1);
 			PlayerPrefs.SetInt ("Money", 1000);
 			PlayerPrefs.SetInt ("FirstPlay", 1);
+			PlayerPrefs.SetInt ("ChangedCars", 1);
 
 		}
 
 		else if(PlayerPrefs.GetInt("ChangedCars") == 0){
 
-			// One-time remap of owned car keys. Only the first match in this chain moves, e.g.
-			// owned Car3 becomes Car4. ChangedCars = 1 stops it from running again.
-			if(PlayerPrefs.GetInt("Car3") == 1){
-				PlayerPrefs.SetInt("Car4", 1);		
-				PlayerPrefs.SetInt("Car3", 0);	
+			// One-time remap of owned car keys, e.g. owned Car3 becomes Car4. Every owned car
+			// moves, from the highest key down, so that no car moves onto a key before that key's
+			// own car has moved. ChangedCars = 1 stops it from running again.
+			if(PlayerPrefs.GetInt("Car7") == 1){
+				PlayerPrefs.SetInt("Car12", 1);		
+				PlayerPrefs.SetInt("Car7", 0);
 			}
 
-			else if(PlayerPrefs.GetInt("Car4") == 1){
-				PlayerPrefs.SetInt("Car5", 1);		
-				PlayerPrefs.SetInt("Car4", 0);
-			}
-
-			else if(PlayerPrefs.GetInt("Car5") == 1){
-				PlayerPrefs.SetInt("Car8", 1);		
-				PlayerPrefs.SetInt("Car5", 0);
-			}
-
-			else if(PlayerPrefs.GetInt("Car6") == 1){
+			if(PlayerPrefs.GetInt("Car6") == 1){
 				PlayerPrefs.SetInt("Car10", 1);		
 				PlayerPrefs.SetInt("Car6", 0);
 			}
 
-			else if(PlayerPrefs.GetInt("Car7") == 1){
-				PlayerPrefs.SetInt("Car12", 1);		
-				PlayerPrefs.SetInt("Car7", 0);
+			if(PlayerPrefs.GetInt("Car5") == 1){
+				PlayerPrefs.SetInt("Car8", 1);		
+				PlayerPrefs.SetInt("Car5", 0);
+			}
+
+			if(PlayerPrefs.GetInt("Car4") == 1){
+				PlayerPrefs.SetInt("Car5", 1);		
+				PlayerPrefs.SetInt("Car4", 0);
+			}
+
+			if(PlayerPrefs.GetInt("Car3") == 1){
+				PlayerPrefs.SetInt("Car4", 1);		
+				PlayerPrefs.SetInt("Car3", 0);	
 			}
 
 			PlayerPrefs.SetInt("ChangedCars", 1);

@@ -34,16 +34,16 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void ReturningPlayersCarRemapMovesTheFirstOwned() {
-		Play("pref FirstPlay 1", "pref Car5 1", "pref Car6 1", "scene Garage", "frame");
-		Assert.Equal(new[] { 0, 1, 1, 1 }, new[] { Int("Car5"), Int("Car8"), Int("Car6"), Int("ChangedCars") });
+	public void ReturningPlayersOwnedCarsAllMove() {
+		Play("pref FirstPlay 1", "pref Car3 1", "pref Car4 1", "pref Car6 1", "scene Garage", "frame");
+		Assert.Equal(new[] { 0, 1, 1, 0, 1, 1 }, new[] { Int("Car3"), Int("Car4"), Int("Car5"), Int("Car6"), Int("Car10"), Int("ChangedCars") });
 	}
 
 	[Fact]
 	public void RemapRunsOnceOnlyAndNotOnAFirstRun() {
 		Play("pref Car3 1", "scene Garage", "frame");
-		Assert.Equal(new[] { 1, 0, 0 }, new[] { Int("Car3"), Int("Car4"), Int("ChangedCars") });
-		Play("pref ChangedCars 1", "scene Garage", "frame");
+		Assert.Equal(new[] { 1, 0, 1 }, new[] { Int("Car3"), Int("Car4"), Int("ChangedCars") });
+		Play("scene Garage", "frame");
 		Assert.Equal(new[] { 1, 0 }, new[] { Int("Car3"), Int("Car4") });
 	}
 
