@@ -60,7 +60,9 @@ public class ÖD : MonoBehaviour {
 		RewardBasedVideoAd rewardBasedVideo = RewardBasedVideoAd.Instance;
 
 		AdRequest request = new AdRequest.Builder().Build();
-		rewardBasedVideo.LoadAd(request, "YOUR_REWARDED_AD_UNIT_ID");
-		RewardBasedVideoAd.Instance.Show();
+		if (!rewardBasedVideo.IsLoaded())
+			rewardBasedVideo.LoadAd(request, "YOUR_REWARDED_AD_UNIT_ID");
+		else
+			RewardBasedVideoAd.Instance.Show();
 	}
 }

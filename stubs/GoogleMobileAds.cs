@@ -1,7 +1,8 @@
-// Stand-in for the mobile ad SDK (an ad service, not rebuilt): a request loads an ad at once,
-// showing a loaded ad prints one line and uses it up, and a shown rewarded video pays its reward
-// to the handlers registered for it.
+// Stand-in for the mobile ad SDK (an ad service, not rebuilt): a requested ad is loaded in the
+// next frame, showing a loaded ad prints one line and uses it up, and a shown rewarded video pays
+// its reward to the handlers registered for it.
 using System;
+using UnityEngine;
 
 namespace GoogleMobileAds.Api {
 
@@ -13,13 +14,13 @@ namespace GoogleMobileAds.Api {
 
 	public class InterstitialAd {
 		string unit;
-		bool loaded;
+		int requested = -1;
 		public InterstitialAd(string unit) { this.unit = unit; }
-		public void LoadAd(AdRequest request) { loaded = true; }
-		public bool IsLoaded() { return loaded; }
+		public void LoadAd(AdRequest request) { requested = Time.frameCount; }
+		public bool IsLoaded() { return requested >= 0 && Time.frameCount > requested; }
 		public void Show() {
-			if (!loaded) return;
-			loaded = false;
+			if (!IsLoaded()) return;
+			requested = -1;
 			Console.WriteLine("[interstitial ad " + unit + " shown full screen]");
 		}
 	}
@@ -44,12 +45,14 @@ namespace GoogleMobileAds.Api {
 		public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
 		public event EventHandler<Reward> OnAdRewarded;
 		string unit;
+		int requested = -1;
 
-		public void LoadAd(AdRequest request, string unit) { this.unit = unit; }
+		public void LoadAd(AdRequest request, string unit) { this.unit = unit; requested = Time.frameCount; }
+		public bool IsLoaded() { return requested >= 0 && Time.frameCount > requested; }
 		public void Show() {
-			if (unit == null) return;
+			if (!IsLoaded()) return;
 			Console.WriteLine("[rewarded video " + unit + " shown full screen]");
-			unit = null;
+			requested = -1;
 			if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coins", Amount = 10 });
 		}
 	}

@@ -60,7 +60,7 @@ namespace UnityEngine {
 	}
 
 	public static class AudioListener { public static bool pause; }
-	public static class Time { public static float timeScale = 1, deltaTime; }
+	public static class Time { public static float timeScale = 1, deltaTime; public static int frameCount; }
 	public enum KeyCode { Escape }
 
 	public static class Input {
@@ -105,6 +105,7 @@ namespace UnityEngine {
 
 		public static void Frame(float seconds) {
 			Time.deltaTime = seconds * Time.timeScale;
+			Time.frameCount++;
 			foreach (var c in Active()) if (!c.awoken) { c.awoken = true; Send(c, "Awake"); }
 			foreach (var c in Active()) if (!c.started) { c.started = true; Send(c, "Start"); }
 			foreach (var c in Active()) Send(c, "Update");

@@ -222,7 +222,7 @@ public class JobTests {
 		var output = Play("scene Garage", "frame", "call ReklamScript.showadsssss", "frame");
 		Assert.Contains("[interstitial ad YOUR_INTERSTITIAL_AD_UNIT_ID shown full screen]", output);
 		Assert.Equal(0, Int("block"));
-		Assert.Contains("shown", Play("call ReklamScript.geçişiyükle", "pref block 1", "call ReklamScript.showads"));
+		Assert.Contains("shown", Play("call ReklamScript.geçişiyükle", "frame", "pref block 1", "call ReklamScript.showads"));
 		Assert.Equal(0, Int("block"));
 	}
 
@@ -240,6 +240,6 @@ public class JobTests {
 
 	[Fact]
 	public void RewardedVideoRewardsThePlayer() {
-		Assert.Contains("Ödül türü: coins", Play("scene Garage", "frame", "call ÖD.reklamiGosters"));
+		Assert.Contains("Ödül türü: coins", Play("scene Garage", "frame", "frame", "call ÖD.reklamiGosters"));
 	}
 }
