@@ -17,9 +17,7 @@ public class banner : MonoBehaviour
 
 		MobileAds.Initialize(appId);	
 
-		string tepeAfis=("YOUR_BANNER_AD_UNIT_ID");
-
-		bannerView = new BannerView(tepeAfis, AdSize.SmartBanner, AdPosition.Bottom);
+		bannerView = new BannerView("YOUR_BANNER_AD_UNIT_ID", AdSize.SmartBanner, AdPosition.Bottom);
 
 		AdRequest request = new AdRequest.Builder().Build();
 
