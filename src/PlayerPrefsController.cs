@@ -151,7 +151,7 @@ public class PlayerPrefsController : MonoBehaviour {
 
 		kmText.text = PlayerPrefs.GetInt("KM").ToString();
 		moneyText.text = PlayerPrefs.GetInt("Money").ToString();
-		neededKmText.text = neededKm [currentCar].ToString ()+" KM";;
+		neededKmText.text = neededKm [currentCar].ToString ()+" KM";
 		neededMoneyText.text = neededMoney[currentCar].ToString();
 
 		carInfoScript = carSelectSystemScript.cars [currentCar].GetComponent<CarInfo> ();
