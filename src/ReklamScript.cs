@@ -13,7 +13,7 @@ public class ReklamScript : MonoBehaviour
 		#if UNITY_ANDROID
 		string appId = "YOUR_ADMOB_APP_ID";
 		#elif UNITY_IPHONE
-		string appId = "YOUR_ADMOB_IOS_APP_ID"; //uygulamanın IĞD'si
+		string appId = "YOUR_ADMOB_IOS_APP_ID"; //uygulamanın ID'si
 		#else
 		string appId = "unexpected_platform";
 		#endif
@@ -52,7 +52,7 @@ public class ReklamScript : MonoBehaviour
 		#if UNITY_ANDROID
 		string appId = "YOUR_ADMOB_APP_ID";
 		#elif UNITY_IPHONE
-		string appId = "YOUR_ADMOB_IOS_APP_ID"; //uygulamanın IĞD'si
+		string appId = "YOUR_ADMOB_IOS_APP_ID"; //uygulamanın ID'si
 		#else
 		string appId = "unexpected_platform";
 		#endif

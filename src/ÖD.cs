@@ -37,7 +37,7 @@ public class ÖD : MonoBehaviour {
 		#if UNITY_ANDROID
 		string appId = "YOUR_ADMOB_APP_ID";
 		#elif UNITY_IPHONE
-		string appId = "YOUR_ADMOB_IOS_APP_ID"; //uygulamanın IĞD'si
+		string appId = "YOUR_ADMOB_IOS_APP_ID"; //uygulamanın ID'si
 		#else
 		string appId = "unexpected_platform";
 		#endif
